@@ -109,6 +109,7 @@ public class MainSceneUIPlay : MonoBehaviour
         // breaks it without a compile error.
         Invoke("GameCompleteUI", 3f);
         HeroGamePlaying = false;
+        SceneCreater.CurrentSceneLevel++;
     }
 
     public void GameCompleteUI() {

@@ -46,10 +46,9 @@ public class SkinShopHeroPropertyUI : MonoBehaviour
         TextSkill.text = hp.SkillIntroduction();
         switch (Language.CurrentLanguage)
         {
-            case Language.LanguageType.CN:
-            case Language.LanguageType.TW:
+            case Language.LanguageType.ZH_CN:
 
-            // Only CN, TW and EN set spacing; other languages keep whatever spacing was last set.
+            // Only ZH_CN and EN set spacing; other languages keep whatever spacing was last set.
             TextSkill.lineSpacing = 1;
 
                 break;

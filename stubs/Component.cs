@@ -1,0 +1,44 @@
+// Stand-in for the engine's Component: a part attached to a GameObject.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject m_GameObject;
+
+        public GameObject gameObject { get { return m_GameObject; } }
+        public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
+        public Transform transform { get { return m_GameObject.transform; } }
+        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
+        public bool CompareTag(string t) { return m_GameObject.tag == t; }
+
+        public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
+        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
+
+        public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            var list = new List<T>();
+            Collect(transform, includeInactive, list);
+            return list.ToArray();
+        }
+        static void Collect<T>(Transform t, bool all, List<T> list)
+        {
+            if (!all && !t.gameObject.activeInHierarchy) return;
+            list.AddRange(t.gameObject.m_Components.OfType<T>());
+            foreach (var c in t.m_Children.ToArray()) Collect(c, all, list);
+        }
+        public T GetComponentInParent<T>()
+        {
+            for (var t = transform; !(t is null); t = t.parent)
+                foreach (var c in t.gameObject.m_Components.OfType<T>()) return c;
+            return default;
+        }
+
+        public void SendMessage(string methodName, object value = null) { EngineHost.Send(m_GameObject, methodName, value); }
+    }
+}

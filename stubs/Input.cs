@@ -1,0 +1,32 @@
+// Stand-in for the engine's Input: keys the host pressed, touches the host feeds, no axes.
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Input
+    {
+        public static bool GetKeyDown(KeyCode key) { return EngineHost.s_Down.Contains(key); }
+        public static bool GetKey(KeyCode key) { return EngineHost.s_Down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonUp(int button) { return false; }
+        public static Vector3 mousePosition { get { return touchCount > 0 ? (Vector3)GetTouch(0).position : Vector3.zero; } }
+        public static float GetAxis(string axisName) { return 0f; }
+
+        public static int touchCount { get { return EngineHost.Touches.Count; } }
+        public static Touch GetTouch(int index) { return EngineHost.Touches[index]; }
+        public static Touch[] touches { get { return EngineHost.Touches.ToArray(); } }
+    }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+        public int tapCount { get; set; }
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+}
