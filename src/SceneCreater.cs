@@ -75,6 +75,7 @@ public class SceneCreater : MonoBehaviour {
         startStage.CreatNextStage();
         startStage.NextStageControl.CreatObstacle();
         HeroControl.Instance.CurrentStageControl = startStage;
+        Debug.Log("Level " + level + " built: " + length + " stages, theme " + CurrentSceneType);
 
         MainSceneUI.Instance.Init();
         MainSceneUI.Instance.m_MainSceneUIPlay.ShowLevel(level.ToString());
