@@ -1,0 +1,20 @@
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+// Starts the game as the host example does, behind the expiry check: its object is destroyed
+// before game time runs, then the start-up builds the level.
+public abstract class GameTest : TestBase
+{
+    protected GameTest()
+    {
+        MainSceneUI.TestView = false;
+        HeroControl.ObstacleMoveAction = null;
+        Host.Start();
+        Object.Destroy(GameObject.Find("TimeCheck"));
+        EngineHost.Run(0.5f);
+    }
+
+    protected static string Do(string line) => Host.Execute(line);
+
+    protected static T Live<T>() where T : Object => Object.FindObjectOfType<T>();
+}
