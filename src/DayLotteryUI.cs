@@ -219,7 +219,7 @@ public class DayLotteryUI : MonoBehaviour
         }
         else
         {
-            MainSceneUI.Instance.m_SkinShop.UnclockSkinRandom();
+            MainSceneUI.Instance.m_SkinShop.UnclockOneSkin();
         }
         ButtonBack.SetActive(true);
     }

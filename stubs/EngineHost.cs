@@ -24,6 +24,7 @@ namespace UnityEngine
         internal static HashSet<KeyCode> s_Down = new HashSet<KeyCode>(), s_PressNext = new HashSet<KeyCode>();
 
         public static List<Touch> Touches { get; } = new List<Touch>();
+        public static Dictionary<string, float> Axes { get; } = new Dictionary<string, float>();
         public static string CurrentScene { get; private set; }
 
         public static void Reset()
@@ -37,7 +38,7 @@ namespace UnityEngine
             s_Scenes.Clear(); s_Prefabs.Clear(); Resources.s_Cache.Clear();
             s_Build = null; s_PendingScene = null; CurrentScene = null;
             s_Time = 0; Time.time = 0; Time.deltaTime = Step; Time.unscaledTime = 0; Time.frameCount = 0; Time.timeScale = 1;
-            s_Down.Clear(); s_PressNext.Clear(); Touches.Clear();
+            s_Down.Clear(); s_PressNext.Clear(); Touches.Clear(); Axes.Clear();
             PlayerPrefs.Drop();
         }
 

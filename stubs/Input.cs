@@ -1,4 +1,4 @@
-// Stand-in for the engine's Input: keys the host pressed, touches the host feeds, no axes.
+// Stand-in for the engine's Input: keys the host pressed, touches and axes the host feeds.
 using System.Linq;
 
 namespace UnityEngine
@@ -12,7 +12,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return false; }
         public static Vector3 mousePosition { get { return touchCount > 0 ? (Vector3)GetTouch(0).position : Vector3.zero; } }
-        public static float GetAxis(string axisName) { return 0f; }
+        public static float GetAxis(string axisName) { return EngineHost.Axes.TryGetValue(axisName, out float v) ? v : 0f; }
 
         public static int touchCount { get { return EngineHost.Touches.Count; } }
         public static Touch GetTouch(int index) { return EngineHost.Touches[index]; }
