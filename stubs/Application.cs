@@ -24,8 +24,6 @@ namespace UnityEngine
             set { s_DataPath = value; }
         }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isEditor { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 
         public static SystemLanguage systemLanguage
         {
@@ -35,11 +33,8 @@ namespace UnityEngine
         {
             get { return string.IsNullOrEmpty(Environment.GetEnvironmentVariable("http_proxy")) ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; }
         }
-        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
-        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
     public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum RuntimePlatform { LinuxPlayer = 13, Android = 11 }
 }

@@ -12,8 +12,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_GameObject; } }
         public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
         public Transform transform { get { return m_GameObject.transform; } }
-        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
-        public bool CompareTag(string t) { return m_GameObject.tag == t; }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
@@ -32,13 +30,5 @@ namespace UnityEngine
             list.AddRange(t.gameObject.m_Components.OfType<T>());
             foreach (var c in t.m_Children.ToArray()) Collect(c, all, list);
         }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; !(t is null); t = t.parent)
-                foreach (var c in t.gameObject.m_Components.OfType<T>()) return c;
-            return default;
-        }
-
-        public void SendMessage(string methodName, object value = null) { EngineHost.Send(m_GameObject, methodName, value); }
     }
 }

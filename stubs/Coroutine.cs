@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
-        internal string m_Method;
         internal object m_Wait;
         internal double m_Until;
         internal int m_Frame;

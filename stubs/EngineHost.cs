@@ -12,7 +12,7 @@ namespace UnityEngine
         internal const float Step = 1f / 60f;
         static readonly List<GameObject> s_Objects = new List<GameObject>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-        static readonly List<(MonoBehaviour b, string m, double due, float rep)> s_Invokes = new List<(MonoBehaviour, string, double, float)>();
+        static readonly List<(MonoBehaviour b, string m, double due)> s_Invokes = new List<(MonoBehaviour, string, double)>();
         static readonly List<(Object o, double due)> s_Destroys = new List<(Object, double)>();
         static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
         internal static readonly Dictionary<string, GameObject> s_Prefabs = new Dictionary<string, GameObject>();
@@ -37,7 +37,7 @@ namespace UnityEngine
             s_Objects.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_Destroys.Clear();
             s_Scenes.Clear(); s_Prefabs.Clear(); Resources.s_Cache.Clear();
             s_Build = null; s_PendingScene = null; CurrentScene = null;
-            s_Time = 0; Time.time = 0; Time.deltaTime = Step; Time.unscaledTime = 0; Time.frameCount = 0; Time.timeScale = 1;
+            s_Time = 0; Time.time = 0; Time.deltaTime = Step; Time.frameCount = 0; Time.timeScale = 1;
             s_Down.Clear(); s_PressNext.Clear(); Touches.Clear(); Axes.Clear();
             PlayerPrefs.Drop();
         }
@@ -72,7 +72,6 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = Step * Time.timeScale;
             s_Time += Time.deltaTime; Time.time = (float)s_Time;
-            Time.unscaledTime += Step;
             (s_Down, s_PressNext) = (s_PressNext, s_Down);
             s_PressNext.Clear();
 
@@ -218,31 +217,12 @@ namespace UnityEngine
         {
             var src = original as GameObject ?? (original as Component)?.gameObject;
             if (src is null) throw new ArgumentException("Instantiate: not a GameObject or Component: " + original);
-            var build = src.m_Builder ?? (() => Clone(src, null));
+            var build = src.m_Builder ?? throw new NotSupportedException("Instantiate: only prefabs are copied: " + src.name);
             var root = Build(build, false, r => { if (!(parent is null)) r.transform.SetParent(parent, false); }, out var made);
             root.name = src.name + "(Clone)";
             root.m_Builder = src.m_Builder;
             WakeAll(made);
             return original is Component oc ? (Object)root.GetComponent(oc.GetType()) : root;
-        }
-
-        // A copy of an object the host built without a builder: its components' serialized fields, shallow.
-        static GameObject Clone(GameObject src, Transform parent)
-        {
-            var go = new GameObject(src.name) { tag = src.tag, layer = src.layer };
-            Transform t = go.transform, st = src.transform;
-            if (!(parent is null)) t.SetParent(parent, false);
-            t.localPosition = st.localPosition; t.localEulerAngles = st.localEulerAngles; t.localScale = st.localScale;
-            ((RectTransform)t).sizeDelta = ((RectTransform)st).sizeDelta;
-            foreach (var c in src.m_Components.Skip(1))
-            {
-                var n = go.GetComponent(c.GetType()) ?? go.AddComponent(c.GetType());
-                foreach (var f in SerializedFields(c.GetType(), !IsProject(c.GetType()))) f.SetValue(n, f.GetValue(c));
-                if (c is Behaviour b) ((Behaviour)n).enabled = b.enabled;
-            }
-            foreach (var ch in st.m_Children) Clone(ch.gameObject, t);
-            go.SetActive(src.activeSelf);
-            return go;
         }
 
         // ---- reflection calls ----
@@ -261,24 +241,15 @@ namespace UnityEngine
             try { return m.Invoke(c, args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
         }
-        internal static void Send(GameObject go, string name, object value)
-        {
-            foreach (var c in go.m_Components.ToArray())
-                if (FindMethod(c.GetType(), name, 1) != null && value != null) Call(c, name, value);
-                else Call(c, name);
-        }
 
         // ---- invokes ----
-        internal static void AddInvoke(MonoBehaviour b, string m, float t, float rep) { s_Invokes.Add((b, m, s_Time + t, rep)); }
-        internal static void CancelInvoke(MonoBehaviour b, string m) { s_Invokes.RemoveAll(i => i.b == (object)b && (m == null || i.m == m)); }
-        internal static bool IsInvoking(MonoBehaviour b, string m) { return s_Invokes.Any(i => i.b == (object)b && i.m == m); }
+        internal static void AddInvoke(MonoBehaviour b, string m, float t) { s_Invokes.Add((b, m, s_Time + t)); }
         static void RunInvokes()
         {
             foreach (var i in s_Invokes.ToArray())
             {
                 if (!s_Invokes.Remove(i) || !i.b) continue;
                 if (i.due > s_Time + 1e-6) { s_Invokes.Add(i); continue; }
-                if (i.rep >= 0) s_Invokes.Add((i.b, i.m, i.due + i.rep, i.rep));
                 Call(i.b, i.m);
             }
         }

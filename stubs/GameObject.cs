@@ -24,14 +24,11 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return (Transform)m_Components[0]; } }
-        public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public bool activeSelf { get { return m_Active; } }
         public bool activeInHierarchy
         {
             get { var p = transform.parent; return m_Active && (p is null || p.gameObject.activeInHierarchy); }
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -58,7 +55,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return m_Components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return transform.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return transform.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
 
         public static GameObject Find(string name) { return EngineHost.LiveObjects(typeof(GameObject)).Cast<GameObject>().FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
     }

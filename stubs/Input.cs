@@ -6,12 +6,6 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key) { return EngineHost.s_Down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return EngineHost.s_Down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return false; }
-        public static Vector3 mousePosition { get { return touchCount > 0 ? (Vector3)GetTouch(0).position : Vector3.zero; } }
         public static float GetAxis(string axisName) { return EngineHost.Axes.TryGetValue(axisName, out float v) ? v : 0f; }
 
         public static int touchCount { get { return EngineHost.Touches.Count; } }

@@ -29,7 +29,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj) EngineHost.QueueDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (obj) EngineHost.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target) { EngineHost.KeepOnLoad(target); }
 
         public static Object Instantiate(Object original) { return EngineHost.Instantiate(original, null); }

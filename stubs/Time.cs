@@ -4,9 +4,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; } = EngineHost.Step;
-        public static float unscaledDeltaTime { get { return EngineHost.Step; } }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
     }

@@ -9,6 +9,11 @@ public abstract class GameTest : TestBase
     {
         MainSceneUI.TestView = false;
         HeroControl.ObstacleMoveAction = null;
+        Restart();
+    }
+
+    internal static void Restart()
+    {
         Host.Start();
         Object.Destroy(GameObject.Find("TimeCheck"));
         EngineHost.Run(0.5f);

@@ -15,13 +15,6 @@ using Object = UnityEngine.Object;
 public class Jobs01To08Tests : GameTest
 {
     // A new run of the game on the same data, behind the expiry check as GameTest starts it.
-    internal static void Restart()
-    {
-        Host.Start();
-        Object.Destroy(GameObject.Find("TimeCheck"));
-        EngineHost.Run(0.5f);
-    }
-
     [Fact]
     public void Job01_StartUp_CopiesOrKeepsLayout_BuildsLevel_ShowsPrepare()
     {

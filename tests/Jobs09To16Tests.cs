@@ -204,7 +204,7 @@ public class Job16Tests : TestBase
         {
             Environment.SetEnvironmentVariable("LANG", lang);
             Forget();
-            Jobs01To08Tests.Restart();
+            GameTest.Restart();
             string screen = Host.Screen();
             foreach (string shown in new[] { "TextTapToStart: \"" + tap, "TextSceneName: \"" + scene })
                 Assert.Contains(shown, screen);

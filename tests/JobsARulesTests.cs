@@ -39,7 +39,7 @@ public class JobsARulesTests : GameTest
     {
         CryptoPrefs.SetString("SkinStateAll", "skin0@2@skin1@0@skin2@2");
         GoldValue.AddGlodToChache(1000);
-        Jobs01To08Tests.Restart();
+        GameTest.Restart();
         Do("MainSceneUI.SetUIState SkinShop");
         var shop = Live<SkinShop>();
 

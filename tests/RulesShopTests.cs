@@ -1,31 +1,24 @@
 using System.Linq;
 using System.Reflection;
-using UnityEngine;
 using Xunit;
 
 // Skin states and price, and the lottery's odds bands.
-public class RulesShopTests : TestBase
+public class RulesShopTests : GameTest
 {
     const string DefaultSkins = "skin0@2@skin1@0@skin2@0@skin3@0@skin4@1@skin5@1@skin6@1@skin7@1@skin8@0@skin9@0@skin10@0@skin11@1@skin12@0@skin13@0@skin14@0";
-
-    static SkinShop Shop()
-    {
-        var shop = new GameObject().AddComponent<SkinShop>();
-        shop.SendMessage("GetSkinPurchaseInfo"); // what Start does first
-        return shop;
-    }
 
     [Fact]
     public void Skins_DefaultOwnsSkin0_PriceDoublesPerOwnedSkin()
     {
-        var shop = Shop();
+        var shop = MainSceneUI.Instance.m_SkinShop;
         Assert.Equal(new[] { 4, 5, 6, 7, 11 }, shop.SkinInStore());
         Assert.Equal(Enumerable.Range(1, 14), shop.SkinLocked());
         Assert.Equal(200, shop.GetSkinPrice());
         Assert.Equal(DefaultSkins, CryptoPrefs.GetString("SkinStateAll")); // written out on first run
 
         CryptoPrefs.SetString("SkinStateAll", "skin0@2@skin1@2@skin2@1@skin3@2");
-        shop = Shop();
+        Restart();
+        shop = MainSceneUI.Instance.m_SkinShop;
         Assert.Equal(new[] { 2 }, shop.SkinInStore());
         Assert.Equal(800, shop.GetSkinPrice());
     }
@@ -47,15 +40,15 @@ public class RulesShopTests : TestBase
     [InlineData(499, 0)]
     public void Lottery_RollPicksSlot_FreeAndAdSpin(int roll, int slot)
     {
-        var ui = new GameObject().AddComponent<DayLotteryUI>();
-        ui.ButtonBack = new GameObject();
-        ui.GameObjectButtonStart = new GameObject();
+        Do("MainSceneUI.SetUIState Lottery");
+        var ui = Live<DayLotteryUI>();
         var award = typeof(DayLotteryUI).GetField("resultAward", BindingFlags.NonPublic | BindingFlags.Instance);
-        foreach (string spin in new[] { "StartLottery", "ADLotteryAwardGold" })
+        foreach (string spin in new[] { "DayLotteryUI.StartLottery", "DayLotteryUI.AdFreeLottery" })
         {
             award.SetValue(ui, -1);
-            Random.InitState(SeedFor(roll));
-            ui.SendMessage(spin);
+            UnityEngine.Random.InitState(SeedFor(roll));
+            Do(spin);
+            if (spin.EndsWith("AdFreeLottery")) Do("IxrolorSDKMessage.FromAndroid true"); // the ad's answer
             Assert.Equal(slot, award.GetValue(ui));
         }
         Assert.True(DayLotteryTimeClock.GotDayLottery); // the free spin is used when it starts
