@@ -26,22 +26,14 @@ public class SceneEditor : MonoBehaviour
 
     void Start()
     {
-        xmlDoc = new XmlDocument();
-        xmlDoc.XmlResolver = null;
-        xmlDoc.Load(ReadSceneInfoXML.ScrenFilePathXML);
+        xmlDoc = ReadSceneInfoXML.LoadLayout();
         int current = SceneCreater.CurrentSceneLevel;
-        XmlElement level = null, highest = null;
-        foreach (XmlElement e in xmlDoc.DocumentElement.SelectNodes("scenelevel"))
-        {
-            int n = int.Parse(e.GetAttribute("level"));
-            if (n == current) level = e;
-            if (highest == null || n > int.Parse(highest.GetAttribute("level"))) highest = e;
-        }
-        if (level == null)
+        XmlElement level = ReadSceneInfoXML.SceneLevel(xmlDoc, current);
+        if (level.GetAttribute("level") != current.ToString())
         {
             // The game plays the highest level for a level the file lacks; the edit starts from
             // that one and is saved as the current level.
-            level = (XmlElement)highest.CloneNode(true);
+            level = (XmlElement)level.CloneNode(true);
             level.SetAttribute("level", current.ToString());
             xmlDoc.DocumentElement.AppendChild(level);
         }
