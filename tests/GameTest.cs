@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -22,4 +24,14 @@ public abstract class GameTest : TestBase
     protected static string Do(string line) => Host.Execute(line);
 
     protected static T Live<T>() where T : Object => Object.FindObjectOfType<T>();
+
+    // What the calls log (Debug and the Android bridge write lines to standard output).
+    protected static string Log(Action a)
+    {
+        var old = Console.Out;
+        var w = new StringWriter();
+        Console.SetOut(w);
+        try { a(); } finally { Console.SetOut(old); }
+        return w.ToString();
+    }
 }

@@ -84,11 +84,7 @@ public class Jobs01To08Tests : GameTest
         {
             // Offline: the request fails at once and its error is logged.
             Environment.SetEnvironmentVariable("http_proxy", null);
-            var log = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(log);
-            try { Restart(); } finally { Console.SetOut(console); }
-            Assert.Contains("Cannot connect to destination host", log.ToString());
+            Assert.Contains("Cannot connect to destination host", Log(Restart));
 
             // Online through a loopback stand-in of the time service, answering 2010-01-01 00:00 UTC.
             listener = Serve("200 OK", "0=1262304000000");

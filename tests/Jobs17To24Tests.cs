@@ -24,16 +24,6 @@ public abstract class JobsBTest : GameTest
 
     protected static void Skin(int hero) => Hero.SetHeroProperty(HeroPropertys.HeroPropertyStore[hero]);
 
-    // What the calls log (the Android bridge logs each call).
-    protected static string Log(Action a)
-    {
-        var old = Console.Out;
-        var w = new StringWriter();
-        Console.SetOut(w);
-        try { a(); } finally { Console.SetOut(old); }
-        return w.ToString();
-    }
-
     // The notch check on that device, restored afterwards.
     protected static string Notch(string model, string os)
     {
