@@ -14,16 +14,12 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { m_Props[name] = value; }
         public float GetFloat(string name) { return Get<float>(name); }
         public void SetVector(string name, Vector4 value) { m_Props[name] = value; }
-        public Vector4 GetVector(string name) { return Get<Vector4>(name); }
         public void SetColor(string name, Color value) { m_Props[name] = value; }
         public Color GetColor(string name) { return Get<Color>(name); }
         public void SetTexture(string name, Texture value) { m_Props[name] = value; }
-        public Texture GetTexture(string name) { return Get<Texture>(name); }
         public void SetTextureOffset(string name, Vector2 value) { m_Props[name + "_ST"] = value; }
         public Vector2 GetTextureOffset(string name) { return Get<Vector2>(name + "_ST"); }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public virtual string name { get; set; }
         public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() { return m_Id; }
 
         static bool IsNull(Object o) { return o is null || o.m_Destroyed; }
         public static bool operator ==(Object a, Object b)
@@ -31,8 +30,6 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t) { if (obj) EngineHost.QueueDestroy(obj, t); }
         public static void DontDestroyOnLoad(Object target) { EngineHost.KeepOnLoad(target); }
 
-        public static Object Instantiate(Object original) { return EngineHost.Instantiate(original, null); }
-        public static Object Instantiate(Object original, Transform parent) { return EngineHost.Instantiate(original, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)EngineHost.Instantiate(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)EngineHost.Instantiate(original, parent); }
 

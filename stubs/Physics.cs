@@ -13,9 +13,7 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public bool isKinematic;
         public bool useGravity = true;
-        public Vector3 velocity;
         public readonly List<Vector3> addedForces = new List<Vector3>();
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { addedForces.Add(force); }
     }

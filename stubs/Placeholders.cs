@@ -12,11 +12,11 @@ namespace UnityEngine
 
         internal static bool IsProject(Type t) { return t.Assembly != typeof(Object).Assembly; }
 
-        internal static IEnumerable<FieldInfo> SerializedFields(Type type, bool all = false)
+        internal static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
             for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!f.IsInitOnly && (all || (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute))) || f.IsDefined(typeof(SerializeField))))
+                    if (!f.IsInitOnly && ((f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute))) || f.IsDefined(typeof(SerializeField))))
                         yield return f;
         }
 

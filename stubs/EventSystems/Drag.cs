@@ -3,7 +3,7 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
-        public Vector2 position, delta;
+        public Vector2 position;
     }
 
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }

@@ -1,6 +1,4 @@
 // Stand-in for the engine UI's Selectable controls: Button, Toggle, Scrollbar, InputField.
-using System;
-
 namespace UnityEngine.UI
 {
     public class Selectable : Behaviour
@@ -8,16 +6,7 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Button : Selectable
-    {
-        public class ButtonClickedEvent
-        {
-            event Action m_Calls;
-            public void AddListener(Action call) { m_Calls += call; }
-            public void Invoke() { m_Calls?.Invoke(); }
-        }
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-    }
+    public class Button : Selectable { }
 
     public class Toggle : Selectable
     {
