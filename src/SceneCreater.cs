@@ -62,6 +62,10 @@ public class SceneCreater : MonoBehaviour {
         currentPlayIndex = level == playedLevel ? currentPlayIndex + 1 : 1;
         playedLevel = level;
         CurrentSceneType = (SceneType)sceneType;
+        var sceneInit = FindObjectOfType<SceneInit>();
+        if (sceneInit != null) {
+            sceneInit.UpdateScene();
+        }
         stageCount = length;
         obstacles = obstacleList;
         speeds = speedList;

@@ -126,6 +126,7 @@ public class StageControl : MonoBehaviour
     {
         GameObject go = Instantiate(Resources.Load<GameObject>("StageSuccessSkin" + (int)SceneCreater.Instance.CurrentSceneType));
         go.transform.position=NextStagePoint.position;
+        go.transform.SetParent(transform);
         // Moves the exit point 3 units further along z, past the finish skin.
         OutPoint.position = NextStagePoint.position + new Vector3(0, 0, 3);
         isSuccess = true;

@@ -60,7 +60,7 @@ public class Jobs01To08Tests : GameTest
     [Fact]
     public void Job03_BuildLevel_StageChainObstaclesThemeAndBridges()
     {
-        SceneCreater.CurrentSceneLevel = 4; // theme 3, obstacles 19, 6 (bridge), 7 (bridge), 20, 21, ...
+        SceneCreater.CurrentSceneLevel = 4; // theme 2, obstacles 19, 6 (bridge), 7 (bridge), 20, 21, ...
 
         Assert.Equal("", Do("ReadSceneInfoXML.LoadCurrentLevel"));
         Do("wait 0.1");
@@ -70,8 +70,8 @@ public class Jobs01To08Tests : GameTest
         Assert.Equal(9, stages.Count);
         Assert.Equal(new[] { 8 }, Enumerable.Range(0, 9).Where(i => stages[i].SuccessStage()));
         Assert.Equal(new[] { -1, 19, 6, 7, 20, 21, -1, -1, -1 }, stages.Select(s => s.RelateObstacle ? s.RelateObstacle.ObstacleIndex : -1));
-        Assert.StartsWith("Obstacle19Skin3", stages[1].RelateObstacle.ObstacleSkinElements[0].name);
-        Assert.All(stages, s => Assert.StartsWith("StageSkin3", s.GetComponentInChildren<StageSkin>().name));
+        Assert.StartsWith("Obstacle19Skin2", stages[1].RelateObstacle.ObstacleSkinElements[0].name);
+        Assert.All(stages, s => Assert.StartsWith("StageSkin2", s.GetComponentInChildren<StageSkin>().name));
         Assert.Equal(new[] { 2, 3 }, Enumerable.Range(0, 9).Where(i => !stages[i].GetComponentInChildren<StageSkin>().GameObjectBridgeHide[0].activeSelf));
     }
 

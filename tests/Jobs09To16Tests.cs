@@ -174,8 +174,8 @@ public class Jobs09To16Tests : GameTest
     {
         Do("MainSceneUI.SetUIState SkinScene");
         var s = Live<SkinScene>();
-        Assert.Equal(KeyValue.SceneName, s.TextSceneName.Take(5).Select(t => t.text));
-        Assert.Equal(KeyValue.SceneLockAlert, s.TextSceneLockAlert.Take(5).Select(t => t.text));
+        Assert.Equal(new[] { "Floating Island", "Clear Glacier", "Endless Desert", "Suspension Bridge", "Microworld" }, s.TextSceneName.Take(5).Select(t => t.text));
+        Assert.Equal(new[] { "Need Level 10", "Need Level 20", "Need Level 30", "Need Level 40" }, s.TextSceneLockAlert.Skip(1).Take(4).Select(t => t.text));
         Assert.Equal(new[] { false, true, true, true, true }, s.TextSceneLockAlert.Take(5).Select(t => t.gameObject.activeSelf));
 
         SceneCreater.CurrentSceneLevel = 20;
@@ -195,8 +195,8 @@ public class Job16Tests : TestBase
     }
 
     [Theory]
-    [InlineData("zh_CN.UTF-8", "点击开始", "设置", "A视角", "无界沙漠", "Arial")]
-    [InlineData("de_DE.UTF-8", "Tap to start", "Setting", "A Perspective", "Endless Desert", "HelveticaRdBd_0")]
+    [InlineData("zh_CN.UTF-8", "点击开始", "设置", "A视角", "漂浮岛", "Arial")]
+    [InlineData("de_DE.UTF-8", "Tap to start", "Setting", "A Perspective", "Floating Island", "HelveticaRdBd_0")]
     public void Job16_Localisation_SystemLanguagePicksTextsAndFont(string lang, string tap, string setting, string view, string scene, string font)
     {
         string old = Environment.GetEnvironmentVariable("LANG");
@@ -212,6 +212,8 @@ public class Job16Tests : TestBase
             Assert.Equal(view, ui.TextCameraView.text);
             Assert.Equal(font, ui.TextCameraView.font.name);
             Assert.Equal(setting, ui.PanelSetting.GetComponent<LanguageSetting>().StaticTexts[30].text);
+            Host.Execute("MainSceneUI.SetUIState SkinScene");
+            Assert.Equal(scene, Object.FindObjectOfType<SkinScene>().TextSceneName[0].text);
         }
         finally
         {

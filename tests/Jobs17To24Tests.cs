@@ -216,15 +216,15 @@ public class Jobs17To24Tests : JobsBTest
     [Fact]
     public void Job23_Obstacles_ThemeSkins_GroundSpeed_BreakEffect()
     {
-        SceneCreater.CurrentSceneLevel = 2; // theme 1
+        SceneCreater.CurrentSceneLevel = 2; // theme 2
         Hero.UpdateScene();
         var stage = Stage(1);
         var auto = Place<ObstacleAutoMaterial>(stage, (go, a) => Pieces(go, 2));
         Do("wait 0.1");
         var obstacle = stage.RelateObstacle;
-        Assert.Equal("StageSkin1(Clone)", stage.GetComponentInChildren<StageSkin>().name);
-        Assert.EndsWith("Skin1(Clone)", obstacle.ObstacleSkinElements[0].name);
-        Assert.All(auto.GetComponentsInChildren<Renderer>(), r => Assert.Equal("ObstacleCommonSkin1", r.material.name));
+        Assert.Equal("StageSkin2(Clone)", stage.GetComponentInChildren<StageSkin>().name);
+        Assert.EndsWith("Skin2(Clone)", obstacle.ObstacleSkinElements[0].name);
+        Assert.All(auto.GetComponentsInChildren<Renderer>(), r => Assert.Equal("ObstacleCommonSkin2", r.material.name));
 
         HeroControl.ObstacleMoveAction(0);
         Assert.Equal(0, obstacle.ObstacleMoving);

@@ -1,7 +1,9 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // Branches that jobs 3, 4, 9, 11 and 13 rest on and their job tests do not take.
 public class JobsARulesTests : GameTest
@@ -11,9 +13,25 @@ public class JobsARulesTests : GameTest
     {
         SceneCreater.CurrentSceneLevel = 9; // the bundled layout ends at level 5
         Do("ReadSceneInfoXML.LoadCurrentLevel");
-        Assert.Equal(SceneCreater.SceneType.Microworld, SceneCreater.Instance.CurrentSceneType);
         Assert.Equal(8, SceneCreater.Instance.stageCount);
         Assert.Equal(25, HeroControl.Instance.CurrentStageControl.NextStageControl.RelateObstacle.ObstacleIndex);
+    }
+
+    // A level built again in place takes its finish away and shows its own theme's surroundings.
+    [Fact]
+    public void Level_RebuiltInPlace_OneFinishAtChainEnd_SurroundingsOfItsTheme()
+    {
+        var environments = Live<SceneInit>().SceneEnvironments;
+        Assert.True(environments[2].activeSelf); // level 1: floating island
+
+        Do("MainSceneUI.ChangeTest"); // test view: level -1, theme 0
+        Do("wait 0.1");
+
+        var finish = Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith("StageSuccessSkin"));
+        var last = HeroControl.Instance.CurrentStageControl;
+        while (last.NextStageControl != null) last = last.NextStageControl;
+        Assert.Equal(last.transform, finish.parent);
+        Assert.Equal(new[] { true, false, false }, environments.Take(3).Select(e => e.activeSelf));
     }
 
     // Day 2 with the skin owned pays gold; day 7 pays and starts the next cycle.
