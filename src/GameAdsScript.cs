@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The game's side of rewarded ads. The video goes through the IxrolorSDKMessage bridge
-/// (m_IxrolorSDKMessage); its answer counts a watched placement under placement + "_ADCount"
-/// (the KeyValue keys) and is passed on to RewardedVideoComplete.
+/// (m_IxrolorSDKMessage); its answer is passed on to RewardedVideoComplete, which reads the count
+/// its button showed, and then counts a watched placement under placement + "_ADCount" (the
+/// KeyValue keys).
 /// </summary>
 public class GameAdsScript : MonoBehaviour
 {
@@ -46,15 +47,15 @@ public class GameAdsScript : MonoBehaviour
         {
             return;
         }
-        if (complete)
-        {
-            string key = placement + "_ADCount";
-            PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, 0) + 1);
-        }
+        string key = placement + "_ADCount";
         placement = null;
         if (RewardedVideoComplete != null)
         {
             RewardedVideoComplete(complete);
+        }
+        if (complete)
+        {
+            PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, 0) + 1);
         }
     }
 }

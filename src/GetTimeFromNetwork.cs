@@ -51,11 +51,11 @@ public class GetTimeFromNetwork: MonoBehaviour
 		}
 	}
 	public DateTime GetTime(string timeStamp) {
-		DateTime dateTimeStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+		DateTime dateTimeStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 		// Appending seven zeros turns seconds into 100-nanosecond ticks, so "1" becomes 10,000,000
 		// ticks, one second.
 		TimeSpan toNow = new TimeSpan(long.Parse(timeStamp + "0000000"));
-		return dateTimeStart.Add(toNow);
+		return dateTimeStart.Add(toNow).ToLocalTime();
 	}
 
 	public static bool IsNetwork()

@@ -41,13 +41,14 @@ public class NetworkTime : MonoBehaviour
 
     public DateTime GetTime(string timeStamp)
     {
-        // The epoch is moved to local time first, so the result is local wall-clock time.
-        DateTime dateTimeStart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)); // 当地时区
+        // The epoch is taken in UTC and the sum turned into local time, so the result is local
+        // wall-clock time.
+        DateTime dateTimeStart = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         // Seven zeros turn seconds into 100-ns ticks: "1700000000" becomes 17000000000000000
         // ticks.
         long lTime = long.Parse(timeStamp + "0000000");
         TimeSpan toNow = new TimeSpan(lTime);
-        DateTime dt = dateTimeStart.Add(toNow);
+        DateTime dt = dateTimeStart.Add(toNow).ToLocalTime(); // 当地时区
         Debug.Log(dt);
         return dt;
     }

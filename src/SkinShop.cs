@@ -110,8 +110,8 @@ public class SkinShop : MonoBehaviour
         HeroControl.Instance.m_HeroSkin.UpdateHeroSkin();
         UpdateButtonState();
         AlertDialog.Instance.ShowSkinAnimation(index);
-        m_SkinShopHeroPropertyUI.UpdateUI(HeroControl.m_HeroProperty);
         HeroControl.Instance.SetHeroProperty(HeroPropertys.HeroPropertyStore[HeroControl.Instance.m_HeroSkin.HeroSkinsIndex]);
+        m_SkinShopHeroPropertyUI.UpdateUI(HeroControl.m_HeroProperty);
     }
 
     /// <summary>

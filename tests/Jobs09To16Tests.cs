@@ -135,6 +135,7 @@ public class Jobs09To16Tests : GameTest
         Assert.Equal(50, GoldValue.GetGlodValue());
         Assert.Equal("400", shop.TextSkinPrice.text);
         Assert.True(shop.HSSBS[bought].GameObjectUnlock.activeSelf);
+        Assert.Equal(HeroPropertys.HeroPropertyStore[bought].GetHeroName(), ui.TextName.text);
         Assert.False(shop.ButtonBuy.interactable);
         Do("SkinShop.GetAdGold"); // no ad loaded: its button hides
         Assert.False(shop.ButtonAdGold.activeSelf);

@@ -84,4 +84,24 @@ public class RulesClockTests : TestBase
         DateTime expect = reopened ? before.AddDays(1) : flag;
         Assert.InRange(DayLotteryTimeClock.TimeFlagDayLottery, expect.AddSeconds(-61), expect.AddSeconds(1));
     }
+
+    // The web time's Unix seconds read as local wall-clock time, in summer time too.
+    [Fact]
+    public void WebTime_ReadAsLocalTimeInSummerTime()
+    {
+        string old = Environment.GetEnvironmentVariable("TZ");
+        try
+        {
+            Environment.SetEnvironmentVariable("TZ", "America/New_York");
+            TimeZoneInfo.ClearCachedData();
+            var local = new DateTime(2024, 7, 3, 5, 46, 40);
+            Assert.Equal(local, new GameObject().AddComponent<NetworkTime>().GetTime("1720000000"));
+            Assert.Equal(local, new GameObject().AddComponent<GetTimeFromNetwork>().GetTime("1720000000"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", old);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
 }
