@@ -25,6 +25,14 @@ public abstract class GameTest : TestBase
 
     protected static T Live<T>() where T : Object => Object.FindObjectOfType<T>();
 
+    // Stage n of the built level (0 is the start stage).
+    protected static StageControl Stage(int n)
+    {
+        var s = HeroControl.Instance.CurrentStageControl;
+        while (n-- > 0) s = s.NextStageControl;
+        return s;
+    }
+
     // What the calls log (Debug and the Android bridge write lines to standard output).
     protected static string Log(Action a)
     {

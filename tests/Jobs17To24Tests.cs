@@ -11,14 +11,6 @@ public abstract class JobsBTest : GameTest
     protected static MainSceneUIPlay Play => MainSceneUI.Instance.m_MainSceneUIPlay;
     protected static HeroControl Hero => HeroControl.Instance;
 
-    // Stage n of the built level (0 is the start stage).
-    protected static StageControl Stage(int n)
-    {
-        var s = Hero.CurrentStageControl;
-        while (n-- > 0) s = s.NextStageControl;
-        return s;
-    }
-
     // The hero on stage n, as the code that moves it along would set it.
     protected static StageControl HeroOn(int n) => Hero.CurrentStageControl = Stage(n);
 

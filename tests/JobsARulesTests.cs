@@ -28,9 +28,7 @@ public class JobsARulesTests : GameTest
         Do("wait 0.1");
 
         var finish = Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith("StageSuccessSkin"));
-        var last = HeroControl.Instance.CurrentStageControl;
-        while (last.NextStageControl != null) last = last.NextStageControl;
-        Assert.Equal(last.transform, finish.parent);
+        Assert.Equal(Stage(SceneCreater.Instance.stageCount).transform, finish.parent);
         Assert.Equal(new[] { true, false, false }, environments.Take(3).Select(e => e.activeSelf));
     }
 
