@@ -61,5 +61,8 @@ public class BossSkillBatWall : BossSkill {
         }
     }
 
-
+    void OnDestroy()
+    {
+        HeroControl.ObstacleMoveAction -= ObstacleMoveAction;
+    }
 }

@@ -91,6 +91,7 @@ public class DayLotteryUI : MonoBehaviour
             DayLotteryTimeClock.TimeFlagDayLottery = System.DateTime.Now.AddDays(1);
             ButtonBack.SetActive(false);
             GameObjectButtonStart.SetActive(false);
+            ButtonAD.SetActive(false);
         }
     }
 
@@ -214,12 +215,12 @@ public class DayLotteryUI : MonoBehaviour
             AlertDialog.Instance.ShowUpText("+" + count, true);
             StartCoroutine(IAddGoldDisk(count));
 
-            // Only the coin path re-runs Init here.
             Init();
         }
         else
         {
             MainSceneUI.Instance.m_SkinShop.UnclockOneSkin();
+            Init();
         }
         ButtonBack.SetActive(true);
     }
@@ -263,7 +264,7 @@ public class DayLotteryUI : MonoBehaviour
             MissionsData.Missions_D_AddCompleteCount();
             ADLotteryAwardGold();
         }
-        ButtonAD.SetActive(GameAdsScript.Instance.IsADLoaded());
+        ButtonAD.SetActive(!rotat && GameAdsScript.Instance.IsADLoaded());
     }
 
     /// <summary>

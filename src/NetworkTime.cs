@@ -37,6 +37,7 @@ public class NetworkTime : MonoBehaviour
             DateTime times = GetTime(text);
             m_DateTime = times;
         }
+        uwr.Dispose();
     }
 
     public DateTime GetTime(string timeStamp)

@@ -63,6 +63,7 @@ public class RadialBlurEffect2 : PostEffectBase
         lerpFactor = 2;
         if (fast)
         {
+            IsStopMotionBlur = false;
             blurFactor = 0.025f;
         }
         else

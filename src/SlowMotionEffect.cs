@@ -24,11 +24,11 @@ public class SlowMotionEffect : MonoBehaviour
             timeClock = 0;
         }
 
-        // The first two quarters set the same offset. Values exactly on 0.1/0.2/0.3 match no
+        // Each quarter shows one frame of the sheet. Values exactly on 0.1/0.2/0.3 match no
         // branch and keep the last offset.
         if (timeClock < 0.1f)
         {
-            m_Material.SetTextureOffset("_MainTex", new Vector2(0.5f, 0));
+            m_Material.SetTextureOffset("_MainTex", new Vector2(0, 0));
         }
 
         if (timeClock > 0.1f && timeClock < 0.2f)

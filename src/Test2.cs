@@ -37,6 +37,7 @@ public class Test2 : MonoBehaviour
         var jarActivityObject = new AndroidJavaObject("com.message.lymessage.sdk.Message");
 
         jarActivityObject.Call("showToast", "unityim22");
+        jarActivityObject.Dispose();
     }
 
 
@@ -46,6 +47,7 @@ public class Test2 : MonoBehaviour
         var jarActivityObject = new AndroidJavaObject("com.message.lymessage.CustomActivity");
 
         jarActivityObject.Call("showToast", "unityim22");
+        jarActivityObject.Dispose();
     }
 
 

@@ -21,5 +21,7 @@ namespace UnityEngine
             Call(methodName, args);
             return default(T);
         }
+
+        public void Dispose() { }
     }
 }

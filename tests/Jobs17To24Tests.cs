@@ -199,6 +199,7 @@ public class Jobs17To24Tests : JobsBTest
         Assert.NotEqual(0f, wall.WallOffset.localEulerAngles.y);
         Do("wait 2.5");
         Assert.True(bat == null && wall == null && spikes == null);
+        Assert.DoesNotContain(HeroControl.ObstacleMoveAction.GetInvocationList(), d => d.Target is BossSkillBatWall);
         Assert.True(box != null);
         Do("MainSceneUI.GameOver Ouch"); // play stops
         Do("wait 1.1");

@@ -57,7 +57,7 @@ public class Jobs25To32Tests : JobsBTest
 
         var slow = Live<SlowMotionEffect>();
         var seen = Enumerable.Range(0, 12).Select(_ => { EngineHost.Frame(); return slow.m_Material.GetTextureOffset("_MainTex"); });
-        Assert.Equal(new[] { new Vector2(0.5f, 0), new Vector2(0, 0.5f), new Vector2(0.5f, 0.5f) }, seen.Distinct().OrderBy(v => v.y).ThenBy(v => v.x));
+        Assert.Equal(new[] { new Vector2(0, 0), new Vector2(0.5f, 0), new Vector2(0, 0.5f), new Vector2(0.5f, 0.5f) }, seen.Distinct().OrderBy(v => v.y).ThenBy(v => v.x));
     }
 
     [Fact]

@@ -21,6 +21,7 @@ namespace UnityEngine.Networking
         public long responseCode => isDone ? m_Get.responseCode : 0;
         public ulong downloadedBytes => isDone ? m_Get.downloadedBytes : 0;
         public DownloadHandler downloadHandler => new DownloadHandler(isDone ? m_Get.text : null);
+        public void Dispose() { m_Get = null; }
     }
 
     public class DownloadHandler
