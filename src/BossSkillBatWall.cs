@@ -12,7 +12,7 @@ public class BossSkillBatWall : BossSkill {
     public Transform WallOffset;//墙体
     public BoxCollider[] m_BoxCollider;//双推道具碰撞器
     private  float timeClock;
-    private  bool starr;
+    private  bool started;
     [HideInInspector]
     public float ObstacleMoving;
     void Start()
@@ -28,7 +28,7 @@ public class BossSkillBatWall : BossSkill {
     {
 
 
-        if (starr)
+        if (started)
         {
             WallOffset.Rotate(new Vector3(0, Time.deltaTime * 100 * ObstacleMoving, 0), Space.Self);
         }
@@ -40,7 +40,7 @@ public class BossSkillBatWall : BossSkill {
             if (timeClock > 0.5f)
             {
                 WallOffset.gameObject.SetActive(true);
-                starr = true;
+                started = true;
                 Destroy(gameObject, 6f);
             }
         }

@@ -87,11 +87,11 @@ public static class DayAssignmentTimeClock
         {
             int Year = PlayerPrefs.GetInt("DANextYear", 2019);
 
-            int Mouth = PlayerPrefs.GetInt("DANextMouth", 1);
+            int Month = PlayerPrefs.GetInt("DANextMouth", 1);
 
             int Day = PlayerPrefs.GetInt("DANextDay", 1);
 
-            return new System.DateTime(Year, Mouth, Day);
+            return new System.DateTime(Year, Month, Day);
         }
         set
         {

@@ -65,7 +65,7 @@ public class DayContinuousSignTimeClock
         {
             int Year = PlayerPrefs.GetInt("NextYear", 2019);
 
-            int Mouth = PlayerPrefs.GetInt("NextMouth", 1);
+            int Month = PlayerPrefs.GetInt("NextMouth", 1);
 
             int Day = PlayerPrefs.GetInt("NextDay", 1);
 
@@ -73,9 +73,9 @@ public class DayContinuousSignTimeClock
 
             int Minute = PlayerPrefs.GetInt("NextMinute", 1);
 
-            int NextScend = PlayerPrefs.GetInt("NextNextScend", 1);
+            int Second = PlayerPrefs.GetInt("NextNextScend", 1);
 
-            return new System.DateTime(Year, Mouth, Day, Hour, Minute, NextScend);
+            return new System.DateTime(Year, Month, Day, Hour, Minute, Second);
         }
         set
         {

@@ -27,7 +27,7 @@ public class DayLotteryTimeClock
         {
             int Year = PlayerPrefs.GetInt("DTCNextYear", 2019);
 
-            int Mouth = PlayerPrefs.GetInt("DTCNextMouth", 1);
+            int Month = PlayerPrefs.GetInt("DTCNextMouth", 1);
 
             int Day = PlayerPrefs.GetInt("DTCNextDay", 1);
 
@@ -36,7 +36,7 @@ public class DayLotteryTimeClock
             int Minute = PlayerPrefs.GetInt("DTCNextMinute", 1);
             
 
-            return new System.DateTime(Year, Mouth, Day, Hour, Minute, 0);
+            return new System.DateTime(Year, Month, Day, Hour, Minute, 0);
         }
         set
         {

@@ -15,13 +15,13 @@ public class GoldValue
         {
             string key = SystemInfo.deviceUniqueIdentifier;
             
-            string newPassowrd =  kAESPasswordPadding + key + "PASSWORD_SALT_PLACEHOLDER";
+            string newPassword =  kAESPasswordPadding + key + "PASSWORD_SALT_PLACEHOLDER";
             // Keys longer than 32 characters are cut down to the first 32.
-            if (newPassowrd.Length > kMaxPasswordLength)
+            if (newPassword.Length > kMaxPasswordLength)
             {
-                newPassowrd = newPassowrd.Substring(0, kMaxPasswordLength);
+                newPassword = newPassword.Substring(0, kMaxPasswordLength);
             }
-            return newPassowrd;
+            return newPassword;
         }
     }
 

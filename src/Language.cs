@@ -16,7 +16,7 @@ public class Language : MonoBehaviour
     /// </summary>
     static LanguageType currentLanguage = LanguageType.Null;
 
-    public delegate void DelegateSetLanguage(LanguageType llt);
+    public delegate void DelegateSetLanguage(LanguageType languageType);
     public static DelegateSetLanguage LanguageChanged;
 
     //语言选择方法

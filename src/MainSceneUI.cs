@@ -30,7 +30,7 @@ public class MainSceneUI : MonoBehaviour
     public GameObject PanelSetting;
     public GameObject PanelTask;
 
-    private UIState uIState;
+    private UIState uiState;
 
     public Toggle ToggleVoice;
     public Toggle ToggleVibration;
@@ -94,8 +94,8 @@ public class MainSceneUI : MonoBehaviour
         PanelSetting.SetActive(false);
         PanelTask.SetActive(false);
         HeroControl.Instance.m_CameraControl.SetCameraSkinState(false);
-        uIState = state;
-        switch (uIState) {
+        uiState = state;
+        switch (uiState) {
             case UIState.Prepare:
                 {
                     PanelPrepare.SetActive(true);
@@ -167,7 +167,7 @@ public class MainSceneUI : MonoBehaviour
     /// <summary>
     /// Both arguments are ignored; only the day award panel is opened.
     /// </summary>
-    public void ShowDayFirstIn(int dayContinuous, DateTime NewxAwardGlodDay) {
+    public void ShowDayFirstIn(int dayContinuous, DateTime nextAwardGoldDay) {
         SetUIState(UIState.DayAward);
     }
 

@@ -34,7 +34,7 @@ public class MainSceneUIPlay : MonoBehaviour
     private bool dead;
 
     private bool StartDead = false;
-    private float DeafTime;
+    private float DeadTime;
 
     public GameObject ButtonNoThanks;
 
@@ -302,7 +302,7 @@ public class MainSceneUIPlay : MonoBehaviour
         OverImageBlackScreen.gameObject.SetActive(true);
         OverRelive.SetActive(false);
         StartDead = false;
-        DeafTime = 1f;
+        DeadTime = 1f;
 
         // Negative input resets the score to zero and blanks the score labels.
         AddScore(-1);
@@ -311,10 +311,10 @@ public class MainSceneUIPlay : MonoBehaviour
 
     private void ShowGameOverUI()
     {
-        // Starts the revive countdown; Update lowers DeafTime from 1 and calls GameOverNow at
+        // Starts the revive countdown; Update lowers DeadTime from 1 and calls GameOverNow at
         // zero.
         StartDead = true;
-        DeafTime = 1f;
+        DeadTime = 1f;
         OverRelive.SetActive(true);
         ButtonNoThanks.SetActive(false);
         // The decline button is hidden for the first 1.5 seconds.
@@ -348,9 +348,9 @@ public class MainSceneUIPlay : MonoBehaviour
         if (StartDead)
         {
             // 0.3 per second drains the bar from 1 in about 3.3 seconds.
-            DeafTime -= Time.deltaTime * 0.3f;
-            OverImageDeadingUI.fillAmount = DeafTime;
-            if (DeafTime <= 0)
+            DeadTime -= Time.deltaTime * 0.3f;
+            OverImageDeadingUI.fillAmount = DeadTime;
+            if (DeadTime <= 0)
             {
                 GameOverNow();
             }

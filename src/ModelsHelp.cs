@@ -276,8 +276,8 @@ public class ModelsHelp : MonoBehaviour
     {
         // Random.Range with ints excludes the upper bound, so every slot in the array can be
         // picked.
-        int newx = Random.Range(0, GameObjectObstacles.Length);
-        return GameObjectObstacles[newx];
+        int slot = Random.Range(0, GameObjectObstacles.Length);
+        return GameObjectObstacles[slot];
     }
     public GameObject GetObstacles(int index)
     {
@@ -292,12 +292,12 @@ public class ModelsHelp : MonoBehaviour
                 return GetObstacles(Random.Range(0, 229));
             }
             // Level index to prefab slot: for example 40 maps to 94 and 65 maps to 224.
-            int newx = ConvertObstacleIndex[index];
+            int slot = ConvertObstacleIndex[index];
             // Slots of 226 and above, such as 227 and 228, fall back to prefab 0 instead of
             // indexing the array.
-            if (newx < 226)
+            if (slot < 226)
             {
-                return GameObjectObstacles[newx];
+                return GameObjectObstacles[slot];
             }
         }
         return GameObjectObstacles[0];

@@ -125,8 +125,8 @@ public class Obstacle : MonoBehaviour {
 
     public void HideCollider()
     {
-        Collider[] Colliderxs = GetComponentsInChildren<Collider>();
-        foreach (var item in Colliderxs)
+        Collider[] colliders = GetComponentsInChildren<Collider>();
+        foreach (var item in colliders)
         {
             item.enabled = false;
         }

@@ -20,11 +20,11 @@ public class ObstacleSuccess : MonoBehaviour
         for (int x = 0; x < meshs.Length; x++)
         {
             meshs[x].gameObject.AddComponent<BoxCollider>();
-            Rigidbody Rigidbodyx= meshs[x].gameObject.AddComponent<Rigidbody>();
+            Rigidbody rigid= meshs[x].gameObject.AddComponent<Rigidbody>();
             // Z force is up to ten times X and Y, so the pieces are thrown mostly along the run
             // direction.
-            Rigidbodyx.AddForce(new Vector3(Random.Range(0, 100), Random.Range(0, 100), Random.Range(0, 1000)), ForceMode.Force);
-            Rigidbodyx.useGravity = true;
+            rigid.AddForce(new Vector3(Random.Range(0, 100), Random.Range(0, 100), Random.Range(0, 1000)), ForceMode.Force);
+            rigid.useGravity = true;
         }
 
     }

@@ -14,7 +14,7 @@ public class SkinShop : MonoBehaviour
     public HeroSkinSelectButtonState[] HSSBS;
     public SkinShopHeroPropertyUI m_SkinShopHeroPropertyUI;
 
-    private int skinUnockTemp;
+    private int skinUnlockTemp;
     private int skinCurrentSelect;
     private bool buying;
     private Dictionary<string, int> SkinPurchaseInfo = new Dictionary<string, int>();
@@ -53,7 +53,7 @@ public class SkinShop : MonoBehaviour
         {
             // Only an unlocked skin becomes the fallback applied when the shop closes on a locked
             // preview.
-            skinUnockTemp = index;
+            skinUnlockTemp = index;
         }
 
         //当前显示的皮肤
@@ -80,7 +80,7 @@ public class SkinShop : MonoBehaviour
         }
         else
         {
-            PlayerPrefs.SetInt("SelectSkin", skinUnockTemp);
+            PlayerPrefs.SetInt("SelectSkin", skinUnlockTemp);
         }
 
         HeroControl.Instance.m_HeroSkin.UpdateHeroSkin();
@@ -98,7 +98,7 @@ public class SkinShop : MonoBehaviour
     private void UnclockSkinIndex(int index)
     {
         buying = false;
-        skinUnockTemp = index;
+        skinUnlockTemp = index;
         skinCurrentSelect = index;
         // Price is read before the skin is marked unlocked, so the player pays the price for their
         // current skin count.

@@ -51,9 +51,9 @@ public class Test2 : MonoBehaviour
     }
 
 
-    void Ree(string sss)
+    void Ree(string text)
     {
-        textaa.text = sss;
+        textaa.text = text;
     }
 
 

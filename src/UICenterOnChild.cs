@@ -21,7 +21,7 @@ public class UICenterOnChild : MonoBehaviour ,IBeginDragHandler,IEndDragHandler
     public DelegateActionEndDrag EndDragAction;
 
     //当正在滚动的时候
-    public delegate void DelegateActionDraging(float positionn);
+    public delegate void DelegateActionDraging(float position);
     public DelegateActionDraging DragingAction;
 
     //当前Horizontal值

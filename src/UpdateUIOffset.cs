@@ -18,12 +18,12 @@ public class UpdateUIOffset : MonoBehaviour
 
 		string strDevice = UnityEngine.SystemInfo.deviceModel; 	
 		string strOS = UnityEngine.SystemInfo.operatingSystem;	
-		var strDevice1 = Regex.Replace(strDevice.Split(',')[0], @"[0-9]", "");
+		var strDeviceName = Regex.Replace(strDevice.Split(',')[0], @"[0-9]", "");
 		// Keeps digits and dots of the part before the comma, e.g. "iPhone10,3" gives 10.
 		int iDev = int.Parse(Regex.Replace(strDevice.Split(',')[0], @"[^\d.\d]", ""));
 		int iosys = int.Parse(Regex.Replace(strOS, @"[^\d.\d]", "").Split('.')[0]);
 		Debug.Log("iossys=="+"" + iosys+ " strDevice  " + strDevice);
-		if( iosys >= 11 && strDevice1 == "iPhone") {
+		if( iosys >= 11 && strDeviceName == "iPhone") {
 			if( iDev > 10) {
 				return true;
 			} else if(strDevice.Equals("iPhone10,3") || strDevice.Equals("iPhone10,6")) { 
