@@ -21,15 +21,15 @@ public class AddTexture : MonoBehaviour
         m_RawImage.texture = Resources.Load<Texture>("ObstacleView/" + Index);
         // The prefab's own label is hidden; the instantiated TextIndex label takes its place.
         TextInde.gameObject.SetActive(false);
-        GameObject obs =  GameObject.Instantiate(Resources.Load<GameObject>("TextIndex"));
-        obs.transform.SetParent(m_RawImage.transform);
-        var rect = obs.GetComponent<RectTransform>();
+        GameObject label =  GameObject.Instantiate(Resources.Load<GameObject>("TextIndex"));
+        label.transform.SetParent(m_RawImage.transform);
+        var rect = label.GetComponent<RectTransform>();
         rect.anchoredPosition = new Vector2(-80,70);
         rect.sizeDelta = new Vector2(200,80);
         // Scale is reset after reparenting so the label keeps unit scale under the canvas.
         rect.localScale = Vector3.one;
-        obs.GetComponent<Text>().text = Index.ToString();
-        obs.GetComponent<Text>().fontSize = 50;
+        label.GetComponent<Text>().text = Index.ToString();
+        label.GetComponent<Text>().fontSize = 50;
         transform.localScale = Vector3.one;
     }
 

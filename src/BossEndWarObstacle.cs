@@ -51,17 +51,17 @@ public class BossEndWarObstacle : MonoBehaviour {
     //根据角度判断分数
     public int AngleToScore(float angles) {
         // For example, 183 scores 2, 170 scores 1, 200 scores -1 and 230 scores -2.
-        float f = Mathf.Abs(angles - 180);
-        int i = 0;
-        if (f < 4) {
-            i = 2;
-        } else if (f < 15) {
-            i = 1;
-        } else if (f < 25) {
-            i = -1;
+        float offset = Mathf.Abs(angles - 180);
+        int score = 0;
+        if (offset < 4) {
+            score = 2;
+        } else if (offset < 15) {
+            score = 1;
+        } else if (offset < 25) {
+            score = -1;
         } else {
-            i = -2;
+            score = -2;
         }
-        return i;
+        return score;
     }
 }

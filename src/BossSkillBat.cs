@@ -20,7 +20,7 @@ public class BossSkillBat : BossSkill {
     /// <summary>
     /// Makes the collider break run only once after play stops, not every frame.
     /// </summary>
-    private bool des = false;
+    private bool broken = false;
     IEnumerator Start() {
         // Scheduled before the first yield, so the 6 s count starts with Start and covers the
         // whole 4 s sequence.
@@ -40,8 +40,8 @@ public class BossSkillBat : BossSkill {
 
     // Update is called once per frame
     void Update() {
-        if (!des && !MainSceneUI.Instance.m_MainSceneUIPlay.HeroGamePlaying) {
-            des = true;
+        if (!broken && !MainSceneUI.Instance.m_MainSceneUIPlay.HeroGamePlaying) {
+            broken = true;
             BreakCollider();
         }
         if (MainSceneUI.Instance.m_MainSceneUIPlay.CurrentUIState == MainSceneUIPlay.UIState.PlayEndWar) {

@@ -77,11 +77,11 @@ public class BossSkillBox : BossSkill
     }
 
     //地面移动事件
-    public void ObstacleMoveAction(float b)
+    public void ObstacleMoveAction(float speed)
     {
         // Any speed below 0.01 counts as stopped: the flag blocks later moves, and StartMove on
         // the box is disabled if the box has one.
-        if (b < 0.01f)
+        if (speed < 0.01f)
         {
             stopMove = true;
             StartMove sm = TransformBox.GetComponent<StartMove>();

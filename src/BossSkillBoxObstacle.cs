@@ -58,9 +58,9 @@ public class BossSkillBoxObstacle : BossSkill
 
     //地面移动事件
     private float ObstacleMoving = 1;
-    public void ObstacleMoveAction(float b)
+    public void ObstacleMoveAction(float speed)
     {
-        ObstacleMoving = b;
+        ObstacleMoving = speed;
     }
 
     void OnDestroy()

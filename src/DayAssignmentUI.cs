@@ -60,7 +60,7 @@ public class DayAssignmentUI : MonoBehaviour
     /// </summary>
     public bool UpdateValue()
     {
-        bool b = false;
+        bool claimable = false;
 
         awardG = 0;
 
@@ -78,14 +78,14 @@ public class DayAssignmentUI : MonoBehaviour
         GotSlowMotion = false;
         GotDeadLive = false;
         //避障百分比
-        int d0 = Mathf.Clamp(DayAssignmentTimeClock.DayAssignmentObstacle, 0, 60);
-        TextObstacle.text = d0 + "/60";
-        ImageObstacle.fillAmount = d0 / 60.0f;
+        int obstacleCount = Mathf.Clamp(DayAssignmentTimeClock.DayAssignmentObstacle, 0, 60);
+        TextObstacle.text = obstacleCount + "/60";
+        ImageObstacle.fillAmount = obstacleCount / 60.0f;
 
         // There are three states per task. Below the goal it shows language entry 55 and the gold
         // icon. Complete and claimed shows entry 57 and the got marker. Complete but unclaimed
         // shows entry 56 and adds to the reward.
-        if (d0 >= 60)
+        if (obstacleCount >= 60)
         {
             if (DayAssignmentTimeClock.GotDAObstacle)
             {
@@ -111,7 +111,7 @@ public class DayAssignmentUI : MonoBehaviour
                 GameObjectGotState[0].SetActive(false);
                 GoldText[0].SetActive(true);
 
-                b = true;
+                claimable = true;
             }
         }
         else
@@ -122,11 +122,11 @@ public class DayAssignmentUI : MonoBehaviour
         }
 
         //慢动作百分比
-        int d1 = Mathf.Clamp(DayAssignmentTimeClock.DayAssignmentSlowMotion, 0, 8);
-        TextSlowMotion.text = d1 + "/8";
-        ImageSlowMotion.fillAmount = d1 / 8.0f;
+        int slowMotionCount = Mathf.Clamp(DayAssignmentTimeClock.DayAssignmentSlowMotion, 0, 8);
+        TextSlowMotion.text = slowMotionCount + "/8";
+        ImageSlowMotion.fillAmount = slowMotionCount / 8.0f;
 
-        if (d1 >= 8)
+        if (slowMotionCount >= 8)
         {
             if (DayAssignmentTimeClock.GotDASlowMotion)
             {
@@ -152,7 +152,7 @@ public class DayAssignmentUI : MonoBehaviour
 
                 GotSlowMotion = true;
                 awardG += 100;
-                b = true;
+                claimable = true;
             }
         }
         else
@@ -163,10 +163,10 @@ public class DayAssignmentUI : MonoBehaviour
         }
 
         //幸存者
-        int d2 = Mathf.Clamp(DayAssignmentTimeClock.DayAssignmentDeadLive, 0, 5);
-        TextDeadLive.text = d2 + "/5";
-        ImageDeadLive.fillAmount = d2 / 5.0f;
-        if (d2 >= 5)
+        int deadLiveCount = Mathf.Clamp(DayAssignmentTimeClock.DayAssignmentDeadLive, 0, 5);
+        TextDeadLive.text = deadLiveCount + "/5";
+        ImageDeadLive.fillAmount = deadLiveCount / 5.0f;
+        if (deadLiveCount >= 5)
         {
             if (DayAssignmentTimeClock.GotDADeadLive)
             {
@@ -192,7 +192,7 @@ public class DayAssignmentUI : MonoBehaviour
 
                 GotDeadLive = true;
                 awardG += 100;
-                b = true;
+                claimable = true;
             }
         }
         else
@@ -215,7 +215,7 @@ public class DayAssignmentUI : MonoBehaviour
             ImageGet.enabled = !GameAdsScript.Instance.IsADLoaded();
         }
 
-        return b;
+        return claimable;
     }
        
     /// <summary>

@@ -288,14 +288,14 @@ public class HeroSkin : MonoBehaviour {
     }
 
     /// <summary>
-    /// Indexed by UpdateAnimatorSlowMotion; ii must be 0 to 4 or the lookup throws.
+    /// Indexed by UpdateAnimatorSlowMotion; jumpIndex must be 0 to 4 or the lookup throws.
     /// </summary>
     readonly string[] jumpAnimator = new string[5]{"JumpPoseA", "JumpPoseB", "JumpPoseC", "JumpPoseD", "JumpPoseE"};
 
-	public void UpdateAnimatorSlowMotion(int ii, bool indead)
+	public void UpdateAnimatorSlowMotion(int jumpIndex, bool indead)
 	{
-        string jumpName = jumpAnimator[ii];
-        // While dying, JumpPoseE is used whatever ii is.
+        string jumpName = jumpAnimator[jumpIndex];
+        // While dying, JumpPoseE is used whatever jumpIndex is.
         if (indead)
         {
             jumpName = "JumpPoseE";

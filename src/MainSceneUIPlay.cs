@@ -469,11 +469,11 @@ public class MainSceneUIPlay : MonoBehaviour
         }
       }
 
-    private void ShowHideEnergyValue(bool a) {
+    private void ShowHideEnergyValue(bool show) {
         // SetActive is only called when the state really changes, since this runs often.
-        if (GameObjectEnergyValue.activeSelf != a)
+        if (GameObjectEnergyValue.activeSelf != show)
         {
-            GameObjectEnergyValue.SetActive(a);
+            GameObjectEnergyValue.SetActive(show);
         }
     }
     #endregion

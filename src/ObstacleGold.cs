@@ -13,9 +13,9 @@ public class ObstacleGold : Obstacle
     }
 
 
-    public override void ObstacleMoveAction(float b)
+    public override void ObstacleMoveAction(float speed)
     {
-        ObstacleMoving = b;
+        ObstacleMoving = speed;
         for (int x = 0; x < ObstacleAnimator.Length; x++)
         {
             // Speed 0 pauses every animator, which stops this obstacle when movement is switched

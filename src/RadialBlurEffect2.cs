@@ -29,22 +29,22 @@ public class RadialBlurEffect2 : PostEffectBase
         {
             // The shift divides by a power of two: with downSampleFactor 2, a 1920x1080 source
             // becomes 480x270.
-            var v1 = RenderTexture.GetTemporary(source.width >> downSampleFactor, source.height >> downSampleFactor, 0, source.format);
-            var v2 = RenderTexture.GetTemporary(source.width >> downSampleFactor, source.height >> downSampleFactor, 0, source.format);
+            var downSampled = RenderTexture.GetTemporary(source.width >> downSampleFactor, source.height >> downSampleFactor, 0, source.format);
+            var blurred = RenderTexture.GetTemporary(source.width >> downSampleFactor, source.height >> downSampleFactor, 0, source.format);
 
-            Graphics.Blit(source, v1);
+            Graphics.Blit(source, downSampled);
             _Material.SetFloat("_BlurFactor", blurFactor);
             _Material.SetVector("_BlurCenter", blurCenter);
-            Graphics.Blit(v1, v2, _Material, 0);
+            Graphics.Blit(downSampled, blurred, _Material, 0);
 
-            _Material.SetTexture("_BlurTex", v2);
+            _Material.SetTexture("_BlurTex", blurred);
             _Material.SetFloat("_LerpFactor", lerpFactor);
             Graphics.Blit(source, destination, _Material, 1);
 
             // Both temporaries go back to the pool every frame; keeping them would take new
             // textures each frame.
-            RenderTexture.ReleaseTemporary(v1);
-            RenderTexture.ReleaseTemporary(v2);
+            RenderTexture.ReleaseTemporary(downSampled);
+            RenderTexture.ReleaseTemporary(blurred);
         }
         else
         {
