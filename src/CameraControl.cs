@@ -58,7 +58,7 @@ public class CameraControl : MonoBehaviour {
         BTool.Rotate(CameraFocus, new Vector3(0, 180, 0), 1,false);
         // Also tweens the hero camera to an X rotation of 15 degrees and a local position of (0,
         // 2, -4) over 0.4 s.
-        BTool.Rotate(HeroControl.Instance.CameraTransform, new Vector3(15, 00), 0.4f); 
+        BTool.Rotate(HeroControl.Instance.CameraTransform, new Vector3(15, 0), 0.4f); 
         BTool.Move(HeroControl.Instance.CameraTransform, new Vector3(0, 2, -4), 0.4f);
     }
 

@@ -79,19 +79,17 @@ public class DayContinuousSignTimeClock
         }
         set
         {
-            System.DateTime NextDateTime = value;
+            PlayerPrefs.SetInt("NextYear", value.Year);
 
-            PlayerPrefs.SetInt("NextYear", NextDateTime.Year);
+            PlayerPrefs.SetInt("NextMouth", value.Month);
 
-            PlayerPrefs.SetInt("NextMouth", NextDateTime.Month);
+            PlayerPrefs.SetInt("NextDay", value.Day);
 
-            PlayerPrefs.SetInt("NextDay", NextDateTime.Day);
+            PlayerPrefs.SetInt("NextHour", value.Hour);
 
-            PlayerPrefs.SetInt("NextHour", NextDateTime.Hour);
+            PlayerPrefs.SetInt("NextMinute", value.Minute);
 
-            PlayerPrefs.SetInt("NextMinute", NextDateTime.Minute);
-
-            PlayerPrefs.SetInt("NextNextScend", NextDateTime.Second);
+            PlayerPrefs.SetInt("NextNextScend", value.Second);
         }
     }
     public static System.DateTime GetTimeFlagSignIn()

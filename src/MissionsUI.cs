@@ -170,8 +170,8 @@ public class MissionsUI : MonoBehaviour
 						MissionsData.Missions_A_ClearCompleteCount ();
 						MissionsData.Missions_A_AddLoop ();
 						// Redraws only mission 0. Clearing the count drops the bar to 0, hides the
-						// button and lights one more star. The button is also hidden directly at
-						// line 150.
+						// button and lights one more star. The button is also hidden directly
+						// above.
 						UpdateValueUI (0);
 				}
 		}

@@ -34,8 +34,7 @@ public class NetworkTime : MonoBehaviour
             // Takes the first 10 characters after the first '=' as a Unix time in seconds; a reply
             // without '=' throws here.
             string text = m_info.Split('=')[1].Substring(0, 10);
-            DateTime times = GetTime(text);
-            m_DateTime = times;
+            m_DateTime = GetTime(text);
         }
         uwr.Dispose();
     }

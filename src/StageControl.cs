@@ -75,7 +75,7 @@ public class StageControl : MonoBehaviour
         // Stages that already have an obstacle are skipped but still pass on down the chain.
         if (RelateObstacle == null)
         {
-            GameObject go = Instantiate(SceneCreater.Instance.GetCurrentObstacle()) as GameObject;
+            GameObject go = Instantiate(SceneCreater.Instance.GetCurrentObstacle());
             int speed = SceneCreater.Instance.GetCurrentObstacleSpeed();
             go.transform.SetParent(this.transform);
             RelateObstacle = go.GetComponent<Obstacle>();

@@ -22,8 +22,7 @@ public class Test2 : MonoBehaviour
     
         Debug.Log(m_InputField.text);
         // The typed text is passed through as the ad identifier.
-        bool a =  m_IxrolorSDKMessage.IsADLoaded(m_InputField.text);
-        textaa.text = a.ToString();
+        textaa.text = m_IxrolorSDKMessage.IsADLoaded(m_InputField.text).ToString();
     }
 
 

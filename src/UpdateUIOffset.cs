@@ -22,7 +22,7 @@ public class UpdateUIOffset : MonoBehaviour
 		// Keeps digits and dots of the part before the comma, e.g. "iPhone10,3" gives 10.
 		int iDev = int.Parse(Regex.Replace(strDevice.Split(',')[0], @"[^\d.\d]", ""));
 		int iosys = int.Parse(Regex.Replace(strOS, @"[^\d.\d]", "").Split('.')[0]);
-		Debug.Log("iossys=="+"" + iosys+ " strDevice  " + strDevice);
+		Debug.Log("iossys==" + iosys+ " strDevice  " + strDevice);
 		if( iosys >= 11 && strDeviceName == "iPhone") {
 			if( iDev > 10) {
 				return true;
